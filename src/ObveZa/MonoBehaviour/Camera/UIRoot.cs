@@ -22,7 +22,7 @@ namespace ObveZa.MonoBehaviour.Camera{
 		/// <summary>
 		/// Adjust size by comparing coordinates
 		/// </summary>
-		void SetRoot(GameObject root, UnityEngine.Camera camera, float width, float height){
+		void SetRoot(UnityEngine.GameObject root, UnityEngine.Camera camera, float width, float height){
 			// A missing root or camera leaves the scale untouched.
 			if(root == null){
 				return;

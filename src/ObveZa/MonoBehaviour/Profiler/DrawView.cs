@@ -45,7 +45,7 @@ namespace ObveZa.MonoBehaviour.Profiler{
 			DontDestroyOnLoad(gameObject);
 			if(isScreen){
 				// A "Debug/Text" object with a GUIText must exist when Start runs.
-				guiText = GameObject.Find("Debug/Text").GetComponent<GUIText>();
+				guiText = UnityEngine.GameObject.Find("Debug/Text").GetComponent<GUIText>();
 			}
 		}
 		

@@ -16,7 +16,7 @@ namespace ObveZa.Scene.Main
         {
 			// Names and values alternate in this array, so a missing entry would shift every pair
 			// after it.
-			return JsonManager.Create(URL.Main + "/user/updateUserStatus", success, failure, new string[]
+			return JsonManager.Create(ObveZa.MonoBehaviour.WWW.Master.URL.Main + "/user/updateUserStatus", success, failure, new string[]
 			{
 				Post.DeviceId, deviceId,
 				Post.CountryCode, countryCode,
@@ -30,7 +30,7 @@ namespace ObveZa.Scene.Main
         /// </summary>
         public static JsonOperation InsertUserAction(Action success, Action failure, string deviceId, int actionCategory, int actionState01, int actionState02, int actionState03, int userState01, int userState02, int userState03, int appVer)
         {
-			return JsonManager.Create(URL.Main + "/history/insertUserAction", success, failure, new string[]
+			return JsonManager.Create(ObveZa.MonoBehaviour.WWW.Master.URL.Main + "/history/insertUserAction", success, failure, new string[]
 			{
 				Post.DeviceId, deviceId,
 				Post.ActionCategory, actionCategory.ToString(),
@@ -49,7 +49,7 @@ namespace ObveZa.Scene.Main
 		/// </summary>
 		public static JsonOperation InsertUserLogin(string deviceId, int totalPlayTime)
 		{
-			return JsonManager.Create(URL.Main + "/history/insertUserLogin", new string[]
+			return JsonManager.Create(ObveZa.MonoBehaviour.WWW.Master.URL.Main + "/history/insertUserLogin", new string[]
 			{
 				Post.DeviceId, deviceId,
 				Post.TotalPlayTime, totalPlayTime.ToString(),

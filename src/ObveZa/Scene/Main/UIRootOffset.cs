@@ -10,7 +10,7 @@ namespace ObveZa.Scene.Main
 	[ExecuteInEditMode]
 	public class UIRootOffset : UnityEngine.MonoBehaviour
 	{
-		public UIRoot root;
+		public ObveZa.MonoBehaviour.Camera.UIRoot root;
 		public List<Camera> camera;
 		
 		public void Update()
