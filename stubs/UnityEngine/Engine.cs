@@ -32,7 +32,6 @@ namespace UnityEngine
 			touching.Clear();
 			Input.touches = new Touch[0];
 			Application.logCallback = null;
-			Application.loadedLevelName = null;
 			PlayerPrefs.Reload();
 		}
 
@@ -40,7 +39,6 @@ namespace UnityEngine
 		{
 			foreach(GameObject go in objects.ToArray())
 				if(go.transform.parent == null && !go.keep) go.DestroyNow();
-			Application.loadedLevelName = name;
 			building = true;
 			try { scenes[name](); }
 			finally { building = false; }
@@ -52,7 +50,6 @@ namespace UnityEngine
 		public static void Step(float deltaTime)
 		{
 			Time.deltaTime = deltaTime;
-			Time.frameCount++;
 			List<Behaviour> live = objects.SelectMany(go => go.components).OfType<Behaviour>().Where(b => b.live).ToList();
 			foreach(Behaviour b in live)
 				if(b.live && !b.started) { b.started = true; Call(b, "Start"); }

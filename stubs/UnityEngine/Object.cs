@@ -35,7 +35,6 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return o != null; }
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 	}
@@ -57,7 +56,6 @@ namespace UnityEngine
 			components.Add(transform);
 			Engine.objects.Add(this);
 		}
-		public GameObject() : this("New Game Object") {}
 
 		public bool activeInHierarchy
 		{
@@ -119,7 +117,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 		internal override void DestroyNow()
 		{
@@ -180,8 +177,6 @@ namespace UnityEngine
 				if(gameObject != null && !gameObject.destroyed) Engine.Sync(gameObject);
 			}
 		}
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public Quaternion localRotation { get { return Quaternion.Euler(localEulerAngles); } }
 		// World values go through the parents' positions and scales; rotation is left out.
 		public Vector3 lossyScale

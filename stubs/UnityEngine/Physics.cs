@@ -100,7 +100,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public GameObject gameObject { get; private set; }
-		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
 		public Collision(GameObject other) { gameObject = other; }
 	}
 

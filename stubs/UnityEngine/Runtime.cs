@@ -15,7 +15,6 @@ namespace UnityEngine
 	{
 		static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 		public static float deltaTime { get; internal set; }
-		public static int frameCount { get; internal set; }
 		public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 	}
 
@@ -46,7 +45,6 @@ namespace UnityEngine
 	{
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 		internal static LogCallback logCallback;
-		public static string loadedLevelName { get; internal set; }
 		public static void RegisterLogCallback(LogCallback handler) { logCallback = handler; }
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
 		// No browser here.
@@ -84,7 +82,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Current.ints[key] = value; }
 		public static string GetString(string key, string defaultValue = "") { string v; return Current.strings.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { Current.strings[key] = value; }
-		public static void DeleteAll() { data = new Data(); }
 		public static void Save() { File.WriteAllText(Path, JsonSerializer.Serialize(Current)); }
 	}
 
