@@ -57,7 +57,7 @@ public class JobTests
 		Assert.False(manager.character.GetComponent<Rigidbody>().isKinematic);
 		Assert.Equal("result_new_record", Game.Find<UISprite>("Result/Title").spriteName);
 		Game.Frames(10);
-		Assert.True(int.Parse(Label("Result/Score")) < score);
+		Assert.InRange(int.Parse(Label("Result/Score")), 1, score - 1);
 		Game.Frames(30);
 		Assert.Equal(score.ToString(), Label("Result/Score"));
 		Assert.Equal(score, SaveAndLoad.LoadEndlessData().recordList[0].score);
