@@ -32,6 +32,14 @@ public class JobTests
 		Assert.Equal(180, character.transform.localEulerAngles.y);
 		Assert.Equal(Character.Mode.Run, character.mode);
 		Assert.True(SoundManager.Instance.se[(int)SoundManager.SE.Jump].isPlaying);
+		character.mode = Character.Mode.Slide;
+		foreach(TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Stationary, TouchPhase.Stationary })
+		{
+			Engine.SetTouches(new Touch(new Vector2(320, 480), phase));
+			Game.Frames(1);
+		}
+		Engine.SetTouches();
+		Assert.Equal(Character.Mode.Slide, character.mode);
 		int score = int.Parse(Label("Center/ScoreManager/Score"));
 		Assert.True(score > 0);
 		Transform wall = GameObject.Find("Center/Wall/Wall1").transform;
@@ -118,6 +126,13 @@ public class JobTests
 		Assert.Equal(new[] { "1th", "300m", "Bob", "US" }, new[] { "Number", "Point", "Name", "Country" }.Select(n => Label("Index(Clone) 1/" + n)));
 		Assert.Equal("Ann", Label("Index(Clone) 2/Name"));
 		Assert.Equal("us", Game.Find<UISprite>("Index(Clone) 2/Flag").spriteName);
+		manager.SendMessage("OnClickAllButton");
+		manager.SendMessage("OnClickLocalButton");
+		Assert.Null(GameObject.Find("Index(Clone) 1"));
+		EndlessRankingManager ranking = manager.GetComponent<EndlessRankingManager>();
+		Game.Until(() => ranking.operation.GetJson<object>() != null);
+		Game.Frames(1);
+		Assert.Null(GameObject.Find("Index(Clone) 1"));
 		manager.SendMessage("OnClickYesterdayButton");
 		Game.Until(() => GameObject.Find("Message/Loading") == null);
 		Assert.Null(GameObject.Find("Index(Clone) 1"));

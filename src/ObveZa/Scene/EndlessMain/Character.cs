@@ -232,7 +232,7 @@ namespace ObveZa.Scene.EndlessMain
 						upPosition = Input.touches[0].position;
 						return upPosition - downPosition;
 					}
-					return Input.touches[0].position;
+					return (Vector3)Input.touches[0].position - downPosition;
 				}
 				return Vector3.zero;
 			}

@@ -136,8 +136,8 @@ namespace ObveZa.Scene.EndlessRanking
 			message.ChangeMode(Message.Mode.None);
 			SaveAndLoad.EndlessData data = SaveAndLoad.LoadEndlessData();
 			SaveAndLoad.EndlessData.Record[] recordList = data.recordList;
-			if(recordList == null || recordList.Length == 0) return;
 			AllDestroyIndex();
+			if(recordList == null || recordList.Length == 0) return;
 			int rankingCount = 0;
 			for(int i=0;i<recordList.Length;i++){
 				if(recordList[i] == null || recordList[i].score <= 0) continue;
@@ -160,6 +160,7 @@ namespace ObveZa.Scene.EndlessRanking
 		}
 		// ランキングリストを取得成功.
 		void LoadRankingListSuccess(){
+			if(mode == Mode.Local) return;
 			message.ChangeMode(Message.Mode.None);
 			if(operation == null){
 				LoadRankingListFailure();
