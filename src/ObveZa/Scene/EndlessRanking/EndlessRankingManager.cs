@@ -73,7 +73,7 @@ namespace ObveZa.Scene.EndlessRanking
 		Vector3 centerPanelInitPosition;
 		// ここから.
 		void Start () {
-			backgroundInitLocalPosition = ((Component)background).gameObject.transform.localPosition;
+			backgroundInitLocalPosition = background.gameObject.transform.localPosition;
 
 			OnClickLocalButton();
 			// ユーザー名をセットする.
@@ -82,7 +82,7 @@ namespace ObveZa.Scene.EndlessRanking
 			}
 			oldName = name.text;
 			centerPanelInitClippingRange = centerPanel.clipRange;
-			centerPanelInitPosition = ((Component)centerPanel).gameObject.transform.localPosition;
+			centerPanelInitPosition = centerPanel.gameObject.transform.localPosition;
 		}
 		// 現在の見ているランキングの種類を変更する.
 		void ChangeMode(Mode mode){
@@ -94,7 +94,7 @@ namespace ObveZa.Scene.EndlessRanking
 				break;
 			// 昨日のスコア表示.
 			case Mode.WorldYesterday:
-				((Component)centerPanel).gameObject.transform.localPosition = centerPanelInitPosition;
+				centerPanel.gameObject.transform.localPosition = centerPanelInitPosition;
 				centerPanel.clipRange = centerPanelInitClippingRange;
 				message.ChangeMode(Message.Mode.Loading);
 				operation = LoadRankingList(LoadRankingListSuccess,LoadRankingListSuccess,Type.Yesterday);
@@ -102,7 +102,7 @@ namespace ObveZa.Scene.EndlessRanking
 				break;
 			// 今日のスコア表示.
 			case Mode.WorldToday:
-				((Component)centerPanel).gameObject.transform.localPosition = centerPanelInitPosition;
+				centerPanel.gameObject.transform.localPosition = centerPanelInitPosition;
 				centerPanel.clipRange = centerPanelInitClippingRange;
 				message.ChangeMode(Message.Mode.Loading);
 				operation = LoadRankingList(LoadRankingListSuccess,LoadRankingListSuccess,Type.Today);
@@ -110,7 +110,7 @@ namespace ObveZa.Scene.EndlessRanking
 				break;
 			// 全体のスコア表示.
 			case Mode.WorldAll:
-				((Component)centerPanel).gameObject.transform.localPosition = centerPanelInitPosition;
+				centerPanel.gameObject.transform.localPosition = centerPanelInitPosition;
 				centerPanel.clipRange = centerPanelInitClippingRange;
 				message.ChangeMode(Message.Mode.Loading);
 				operation = LoadRankingList(LoadRankingListSuccess,LoadRankingListSuccess,Type.Private);
@@ -142,7 +142,7 @@ namespace ObveZa.Scene.EndlessRanking
 			for(int i=0;i<recordList.Length;i++){
 				if(recordList[i] == null || recordList[i].score <= 0) continue;
 				rankingCount ++;
-				Index clone = ObveZa.Basic.GameObject.Clone(((Component)index).gameObject).GetComponent<Index>();
+				Index clone = ObveZa.Basic.GameObject.Clone(index.gameObject).GetComponent<Index>();
 				if(recordList[i].country == null) recordList[i].country = string.Empty;
 				clone.Set(Basic.String.Append(new string[]{rankingCount.ToString(),NumberUnit}),
 				          Basic.String.Append(new string[]{recordList[i].score.ToString(),ScoreUnit}),
@@ -150,13 +150,13 @@ namespace ObveZa.Scene.EndlessRanking
 				          recordList[i].name,
 				          recordList[i].country,
 				          recordList[i].country.ToLower());
-				Basic.Transform.SetLocalPositionY(((Component)clone).gameObject.transform,((Component)clone).gameObject.transform.localPosition.y+distance.y*(rankingCount-1));
-				((UnityEngine.Object)((Component)clone).gameObject).name = Basic.String.Append(new string[]{((UnityEngine.Object)((Component)clone).gameObject).name," ",rankingCount.ToString()});
-				((Component)clone).gameObject.SetActive(true);
+				Basic.Transform.SetLocalPositionY(clone.gameObject.transform,clone.gameObject.transform.localPosition.y+distance.y*(rankingCount-1));
+				clone.gameObject.name = Basic.String.Append(new string[]{clone.gameObject.name," ",rankingCount.ToString()});
+				clone.gameObject.SetActive(true);
 				indexList.Add(clone);
-				Basic.Transform.SetLocalScaleY(((Component)background).gameObject.transform,((Component)background).gameObject.transform.localScale.y + (((Component)clone.background).gameObject.transform.localScale.y + Mathf.Abs(distance.y))*0.5f);
+				Basic.Transform.SetLocalScaleY(background.gameObject.transform,background.gameObject.transform.localScale.y + (clone.background.gameObject.transform.localScale.y + Mathf.Abs(distance.y))*0.5f);
 			}
-			Basic.Transform.SetLocalScaleY(((Component)background).gameObject.transform,((Component)background).gameObject.transform.localScale.y + Mathf.Abs(distance.y)*2);
+			Basic.Transform.SetLocalScaleY(background.gameObject.transform,background.gameObject.transform.localScale.y + Mathf.Abs(distance.y)*2);
 		}
 		// ランキングリストを取得成功.
 		void LoadRankingListSuccess(){
@@ -177,7 +177,7 @@ namespace ObveZa.Scene.EndlessRanking
 			for(int i=0;i<rankingList.rankList.Length;i++){
 				if(rankingList.rankList[i] == null || rankingList.rankList[i].point <= 0) continue;
 				rankingCount ++;
-				Index clone = ObveZa.Basic.GameObject.Clone(((Component)index).gameObject).GetComponent<Index>();
+				Index clone = ObveZa.Basic.GameObject.Clone(index.gameObject).GetComponent<Index>();
 				if(rankingList.rankList[i].countryCode == null) rankingList.rankList[i].countryCode = string.Empty;
 				clone.Set(Basic.String.Append(new string[]{rankingList.rankList[i].rankNo.ToString(),NumberUnit}),
 				          Basic.String.Append(new string[]{rankingList.rankList[i].point.ToString(),ScoreUnit}),
@@ -185,13 +185,13 @@ namespace ObveZa.Scene.EndlessRanking
 				          rankingList.rankList[i].userName,
 				          rankingList.rankList[i].countryCode,
 				          rankingList.rankList[i].countryCode.ToLower());
-				Basic.Transform.SetLocalPositionY(((Component)clone).gameObject.transform,((Component)clone).gameObject.transform.localPosition.y+distance.y*(rankingCount-1));
-				((UnityEngine.Object)((Component)clone).gameObject).name = Basic.String.Append(new string[]{((UnityEngine.Object)((Component)clone).gameObject).name," ",rankingCount.ToString()});
-				((Component)clone).gameObject.SetActive(true);
+				Basic.Transform.SetLocalPositionY(clone.gameObject.transform,clone.gameObject.transform.localPosition.y+distance.y*(rankingCount-1));
+				clone.gameObject.name = Basic.String.Append(new string[]{clone.gameObject.name," ",rankingCount.ToString()});
+				clone.gameObject.SetActive(true);
 				indexList.Add(clone);
-				Basic.Transform.SetLocalScaleY(((Component)background).gameObject.transform,((Component)background).gameObject.transform.localScale.y + (((Component)clone.background).gameObject.transform.localScale.y + Mathf.Abs(distance.y))*0.5f);
+				Basic.Transform.SetLocalScaleY(background.gameObject.transform,background.gameObject.transform.localScale.y + (clone.background.gameObject.transform.localScale.y + Mathf.Abs(distance.y))*0.5f);
 			}
-			Basic.Transform.SetLocalScaleY(((Component)background).gameObject.transform,((Component)background).gameObject.transform.localScale.y + Mathf.Abs(distance.y)*2);
+			Basic.Transform.SetLocalScaleY(background.gameObject.transform,background.gameObject.transform.localScale.y + Mathf.Abs(distance.y)*2);
 		}
 		// ランキングリストを取得失敗.
 		void LoadRankingListFailure(){
@@ -215,12 +215,12 @@ namespace ObveZa.Scene.EndlessRanking
 			if(Basic.Collection.IsNullOrEmpty(indexList) == false){
 				for(int i=0;i<indexList.Count;i++){
 					if(indexList[i] == null) continue;
-					Basic.GameObject.Destroy(((Component)indexList[i]).gameObject);
+					Basic.GameObject.Destroy(indexList[i].gameObject);
 				}
 			}
 			indexList = new List<Index>();
-			Basic.Transform.SetLocalScaleY(((Component)background).gameObject.transform,0.001f);
-			((Component)background).gameObject.transform.localPosition = backgroundInitLocalPosition;
+			Basic.Transform.SetLocalScaleY(background.gameObject.transform,0.001f);
+			background.gameObject.transform.localPosition = backgroundInitLocalPosition;
 		}
 		void OnClickLocalButton(){
 			localRadioBurron.On();

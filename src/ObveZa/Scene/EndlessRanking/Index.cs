@@ -22,10 +22,10 @@ namespace ObveZa.Scene.EndlessRanking
 			// 国旗のスプライトは存在するか.
 			if(string.IsNullOrEmpty(flagName) == false && flag.atlas.GetSprite(flagName.ToLower()) != null){
 				flag.spriteName = flagName.ToLower();
-				((Component)flag).gameObject.SetActive(true);
+				flag.gameObject.SetActive(true);
 			}
 			else{
-				((Component)flag).gameObject.SetActive(false);
+				flag.gameObject.SetActive(false);
 			}
 		}
 	}
