@@ -120,7 +120,7 @@ namespace ObveZa.Scene.EndlessRanking
 		}
 		// ランキングリストを取得.
 		public static JsonOperation LoadRankingList(Action success,Action failure,Type period){
-			return LoadRankingList(success,failure,SaveAndLoad.GetUserData().deviceId,Type.Private.ToString().ToLower(),(int)period,2);
+			return LoadRankingList(success,failure,SaveAndLoad.GetUserData().deviceId,Type.Private.ToString().ToLower(),(int)period,(int)Type.Descending);
 		}
 		// ランキングリストを取得.
 		public static JsonOperation LoadRankingList(Action success,Action failure,string deviceId,string countryCode,int period,int sortType){
